@@ -195,6 +195,15 @@ namespace JSONUtil
         }
 
         /// <summary>
+        /// 增加Json成员分隔符: a comma, unless the text written so far ends in an opening "{"
+        /// </summary>
+        /// <returns></returns>
+        private string AddJsonMemberSeparator()
+        {
+            return strJsonRes[strJsonRes.Length - 1] == '{' ? "" : ",";
+        }
+
+        /// <summary>
         /// 转义JSON字符串内容
         /// </summary>
         /// <param name="value"></param>
@@ -265,9 +274,9 @@ namespace JSONUtil
                         foreach (KeyValuePair<string, string> item in itemDic)
                         {//循环生成JSON数组里的键值对
                             // Only the exact lowercase strings "true" and "false" are emitted as
-                            // bare JSON booleans. "True" or "1" stay quoted, and a null value
-                            // throws here.
-                            if (item.Value.Equals("true") || item.Value.Equals("false"))
+                            // bare JSON booleans. "True" or "1" stay quoted, and a null value is
+                            // written as "".
+                            if (item.Value == "true" || item.Value == "false")
                             {
                                 strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": " + item.Value);
                             }
@@ -295,23 +304,7 @@ namespace JSONUtil
                     }
                 }
 
-                if (itemArr.StrList != null)
-                {
-                    int loopStrNum = 1;
-
-                    foreach (string itemStr in itemArr.StrList)
-                    {//循环生成JSON数组的值
-                        strJsonRes.Append("\"" + EscapeJsonString(itemStr) + "\"");
-
-                        if (loopStrNum < itemArr.StrList.Count)
-                        {
-                            strJsonRes.Append(",");
-                        }
-
-                        loopStrNum++;
-                    }
-                }
-
+                JsonStrListFormat(itemArr.StrList);
                 strJsonRes.Append(AddEndJsonArrVariable());
 
                 if (arrLoopNum < _jsonArrList.Count)
@@ -324,17 +317,36 @@ namespace JSONUtil
         }
 
         /// <summary>
+        /// JSON字符串数组的值生成JSON字符串
+        /// </summary>
+        /// <param name="strList"></param>
+        private void JsonStrListFormat(List<string> strList)
+        {
+            if (strList != null)
+            {
+                int loopStrNum = 1;
+
+                foreach (string itemStr in strList)
+                {//循环生成JSON数组的值
+                    strJsonRes.Append("\"" + EscapeJsonString(itemStr) + "\"");
+
+                    if (loopStrNum < strList.Count)
+                    {
+                        strJsonRes.Append(",");
+                    }
+
+                    loopStrNum++;
+                }
+            }
+        }
+
+        /// <summary>
         /// JSON数组生成JSON字符串
         /// </summary>
         private void JsonArrFormat()
         {//生成JSON数组格式化代码
-            // A leading comma is needed when the array list has already written members. An empty
-            // non-null list still triggers it, giving "{,...".
-            if (_jsonArrList != null)
-            {
-                strJsonRes.Append(",");
-            }
-
+            // A leading comma is needed only when the array list has already written members.
+            strJsonRes.Append(AddJsonMemberSeparator());
             strJsonRes.Append(AddJsonArrayVariable(_jsonArr.JsonArrName));
             int arrLoopNum = 1;
 
@@ -345,7 +357,7 @@ namespace JSONUtil
 
                 foreach (KeyValuePair<string, string> item in itemDic)
                 {//循环生成JSON数组里的键值对
-                    if (item.Value.Equals("true") || item.Value.Equals("false"))
+                    if (item.Value == "true" || item.Value == "false")
                     {
                         strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": " + item.Value);
                     }
@@ -371,6 +383,7 @@ namespace JSONUtil
 
                 arrLoopNum++;
             }
+            JsonStrListFormat(_jsonArr.StrList);
             strJsonRes.Append(AddEndJsonArrVariable());
         }
 
@@ -379,17 +392,9 @@ namespace JSONUtil
         /// </summary>
         private void JsonObjListFormat()
         {//生成JSON对象集合格式化代码
-            if ((_jsonArrList != null || _jsonArr != null))
-            {
-                strJsonRes.Append(",");
-            }
-
-            // An empty list falls back to the single _jsonObj. If that is null, JsonObjFormat
-            // throws.
+            // An empty list falls back to the single _jsonObj, when there is one.
             if (!(_jsonObjList.Count <= 0))
             {
-                int loopNum = 1;
-
                 foreach (JSONObj itemJsonObj in _jsonObjList)
                 {//循环生成JSON对象
                     // JsonObjFormat reads only the _jsonObj field, so the current item must be
@@ -398,6 +403,7 @@ namespace JSONUtil
 
                     if (itemJsonObj.JsonObjName != null)
                     {
+                        strJsonRes.Append(AddJsonMemberSeparator());
                         strJsonRes.Append("\"" + EscapeJsonString(itemJsonObj.JsonObjName) + "\":" + "{");
                     }
 
@@ -407,16 +413,9 @@ namespace JSONUtil
                     {
                         strJsonRes.Append("}");
                     }
-
-                    if (loopNum < _jsonObjList.Count)
-                    {
-                        strJsonRes.Append(",");
-                    }
-
-                    loopNum++;
                 }
             }
-            else
+            else if (_jsonObj != null)
             {
                 JsonObjFormat();
             }
@@ -427,23 +426,20 @@ namespace JSONUtil
         /// </summary>
         private void JsonObjFormat()
         {//生成JSON对象格式化代码
-            int loopNum = 1;
-
+            // Each pair is preceded by a comma unless it is the first member of its object.
             // A non-empty DicList wins and Dic is ignored entirely. Otherwise Dic is used, so both
             // must be non-null, as the JSONObj constructors ensure unless a property is set to
             // null.
             if (!(_jsonObj.DicList.Count <= 0))
             {
-                // The pairs of all dictionaries are flattened into one object, with commas joining
-                // them. An empty dictionary in the middle still adds a comma, which can leave ",,"
-                // in the output.
+                // The pairs of all dictionaries are flattened into one object.
                 foreach (Dictionary<string, string> itemDicList in _jsonObj.DicList)
                 {//循环生成JSON对象
-                    int loopDicNum = 1;
-
                     foreach (KeyValuePair<string, string> item in itemDicList)
                     {//循环生成每个JSON对象键值对
-                        if (item.Value.Equals("true") || item.Value.Equals("false"))
+                        strJsonRes.Append(AddJsonMemberSeparator());
+
+                        if (item.Value == "true" || item.Value == "false")
                         {
                             strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": " + item.Value);
                         }
@@ -451,30 +447,16 @@ namespace JSONUtil
                         {
                             strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": \"" + EscapeJsonString(item.Value) + "\"");
                         }
-
-                        if (loopDicNum < itemDicList.Count)
-                        {
-                            strJsonRes.Append(",");
-                        }
-
-                        loopDicNum++;
                     }
-
-                    if (loopNum < _jsonObj.DicList.Count)
-                    {
-                        strJsonRes.Append(",");
-                    }
-
-                    loopNum++;
                 }
             }
             else
             {
-                int loopDicNum = 1;
-
                 foreach (KeyValuePair<string, string> item in _jsonObj.Dic)
                 {//循环生成JSON对象键值对
-                    if (item.Value.Equals("true") || item.Value.Equals("false"))
+                    strJsonRes.Append(AddJsonMemberSeparator());
+
+                    if (item.Value == "true" || item.Value == "false")
                     {
                         strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": " + item.Value);
                     }
@@ -482,13 +464,6 @@ namespace JSONUtil
                     {
                         strJsonRes.Append("\"" + EscapeJsonString(item.Key) + "\": \"" + EscapeJsonString(item.Value) + "\"");
                     }
-
-                    if (loopDicNum < _jsonObj.Dic.Count)
-                    {
-                        strJsonRes.Append(",");
-                    }
-
-                    loopDicNum++;
                 }
             }
         }
@@ -519,11 +494,6 @@ namespace JSONUtil
             }
             else if (_jsonObj != null)
             {
-                if ((_jsonArrList != null || _jsonArr != null))
-                {
-                    strJsonRes.Append(",");
-                }
-
                 JsonObjFormat();
             }
 

@@ -114,5 +114,43 @@ namespace JSONUtil.Tests
             fallsBack.JsonObjList = new List<JSONObj>();
             Assert.Equal("{\"s\": \"1\"}", fallsBack.JsonFormatString());
         }
+
+        [Fact]
+        public void SingleStringArrayWritesItsValues()
+        {
+            Assert.Equal("{\"tags\":[\"t1\",\"t2\"]}", new JSONFormat(Tags()).JsonFormatString());
+        }
+
+        [Fact]
+        public void EmptyPartsLeaveNoComma()
+        {
+            JSONArray arr = new JSONArray("arr", new List<Dictionary<string, string>> { Dic("a", "1") });
+            Dictionary<string, string> e = new Dictionary<string, string>();
+
+            Assert.Equal("{\"arr\":[{\"a\": \"1\"}]}", new JSONFormat(new List<JSONArray>(), arr).JsonFormatString());
+            Assert.Equal("{\"a\": \"1\"}", new JSONFormat(new List<JSONArray>(), new JSONObj(Dic("a", "1"))).JsonFormatString());
+            Assert.Equal("{\"a\": \"1\",\"b\": \"2\"}",
+                new JSONFormat(new JSONObj(new List<Dictionary<string, string>> { Dic("a", "1"), e, Dic("b", "2") })).JsonFormatString());
+            Assert.Equal("{\"a\": \"1\"}", new JSONFormat(new JSONObj(new List<Dictionary<string, string>> { Dic("a", "1"), e })).JsonFormatString());
+            Assert.Equal("{\"a\": \"1\"}", new JSONFormat(new JSONObj(new List<Dictionary<string, string>> { e, Dic("a", "1") })).JsonFormatString());
+            Assert.Equal("{\"a\": \"1\",\"b\": \"2\"}",
+                new JSONFormat(new List<JSONObj> { new JSONObj(Dic("a", "1")), new JSONObj(), new JSONObj(Dic("b", "2")) }).JsonFormatString());
+            Assert.Equal("{\"arr\":[{\"a\": \"1\"}]}", new JSONFormat(arr, new JSONObj()).JsonFormatString());
+        }
+
+        [Fact]
+        public void EmptyObjectListWithNoSingleObjectWritesNoMember()
+        {
+            JSONArray arr = new JSONArray("arr", new List<Dictionary<string, string>> { Dic("a", "1") });
+
+            Assert.Equal("{}", new JSONFormat(new List<JSONObj>()).JsonFormatString());
+            Assert.Equal("{\"arr\":[{\"a\": \"1\"}]}", new JSONFormat(arr, new List<JSONObj>()).JsonFormatString());
+        }
+
+        [Fact]
+        public void NullValueIsWrittenAsEmptyString()
+        {
+            Assert.Equal("{\"a\": \"\"}", new JSONFormat(new JSONObj(Dic("a", null))).JsonFormatString());
+        }
     }
 }
