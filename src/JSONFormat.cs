@@ -474,6 +474,8 @@ namespace JSONUtil
         /// <returns></returns>
         public string JsonFormatString()
         {//根据需要生成相应的Json格式化代码
+            // Each call writes the document anew, so a second call returns it once, not twice.
+            strJsonRes.Clear();
             strJsonRes.Append(AddStartJsonObjSign());
 
             if (_jsonArrList != null)

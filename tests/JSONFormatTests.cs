@@ -66,7 +66,11 @@ namespace JSONUtil.Tests
             owner.JsonObjName = "owner";
             List<JSONObj> jsonObjList = new List<JSONObj> { owner, new JSONObj(Dic("v", "1")), new JSONObj(Dic("w", "2")) };
 
-            Assert.Equal("{\"owner\":{\"name\": \"Ann\"},\"v\": \"1\",\"w\": \"2\"}", new JSONFormat(jsonObjList).JsonFormatString());
+            JSONFormat jsonFormat = new JSONFormat(jsonObjList);
+
+            Assert.Equal("{\"owner\":{\"name\": \"Ann\"},\"v\": \"1\",\"w\": \"2\"}", jsonFormat.JsonFormatString());
+            // A second call on the same instance returns the same document, not the first one twice.
+            Assert.Equal("{\"owner\":{\"name\": \"Ann\"},\"v\": \"1\",\"w\": \"2\"}", jsonFormat.JsonFormatString());
         }
 
         [Fact]
