@@ -393,7 +393,7 @@ namespace JSONUtil
         private void JsonObjListFormat()
         {//生成JSON对象集合格式化代码
             // An empty list falls back to the single _jsonObj, when there is one.
-            if (!(_jsonObjList.Count <= 0))
+            if (_jsonObjList.Count > 0)
             {
                 foreach (JSONObj itemJsonObj in _jsonObjList)
                 {//循环生成JSON对象
@@ -430,7 +430,7 @@ namespace JSONUtil
             // A non-empty DicList wins and Dic is ignored entirely. Otherwise Dic is used, so both
             // must be non-null, as the JSONObj constructors ensure unless a property is set to
             // null.
-            if (!(_jsonObj.DicList.Count <= 0))
+            if (_jsonObj.DicList.Count > 0)
             {
                 // The pairs of all dictionaries are flattened into one object.
                 foreach (Dictionary<string, string> itemDicList in _jsonObj.DicList)
