@@ -433,9 +433,9 @@ namespace JSONUtil
             if (_jsonObj.DicList.Count > 0)
             {
                 // The pairs of all dictionaries are flattened into one object.
-                foreach (Dictionary<string, string> itemDicList in _jsonObj.DicList)
+                foreach (Dictionary<string, string> itemDic in _jsonObj.DicList)
                 {//循环生成JSON对象
-                    foreach (KeyValuePair<string, string> item in itemDicList)
+                    foreach (KeyValuePair<string, string> item in itemDic)
                     {//循环生成每个JSON对象键值对
                         strJsonRes.Append(AddJsonMemberSeparator());
 
